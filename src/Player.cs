@@ -1,0 +1,42 @@
+using UnityEngine;
+
+/// <summary>
+/// Main script that moves player around.
+/// </summary>
+public class Player : MonoBehaviour
+{
+    public float moveSpeed; //This is how fast the player moves
+    public float health = 100; //This is how much health the player has
+    public Goblin goblin;
+
+    /// <summary>
+    /// Uses the 3D collision callback and compares against one assigned Goblin asset, not the
+    /// shooter.
+    /// </summary>
+    private void OnCollisionEnter(Collision collision)
+    {
+        if (collision.gameObject.tag == "Bullet")
+        {
+            // Archer hits deal no damage here because only Melee and Wizard are matched.
+            if (goblin.goblinType == eGoblinType.Melee)
+            {
+                health -= 4;
+            }
+            else if (goblin.goblinType == eGoblinType.Wizard)
+            {
+                health -= 7;
+            }
+        }
+    }
+    void Start()
+    {
+
+    }
+
+    void Update()
+    {
+        Vector3 HorMove = new Vector3(Input.GetAxis("Horizontal"), Input.GetAxis("Vertical"), 0f);
+        // Normalising keeps diagonal speed equal to straight speed; zero input stays zero.
+        transform.position += HorMove.normalized * Time.deltaTime * moveSpeed;
+    }
+}
