@@ -10,15 +10,13 @@ public class Player : MonoBehaviour
     public Goblin goblin;
 
     /// <summary>
-    /// Uses the 3D collision callback and compares against one assigned Goblin asset, not the
-    /// shooter.
+    /// Compares against the one Goblin asset assigned to the player, not the shooter.
     /// </summary>
-    private void OnCollisionEnter(Collision collision)
+    private void OnTriggerEnter2D(Collider2D collision)
     {
         if (collision.gameObject.tag == "Bullet")
         {
-            // Archer hits deal no damage here because only Melee and Wizard are matched.
-            if (goblin.goblinType == eGoblinType.Melee)
+            if (goblin.goblinType == eGoblinType.Archer)
             {
                 health -= 4;
             }

@@ -34,7 +34,7 @@ public class Projectile : MonoBehaviour
     }
     void HitEffect(Vector2 _pos)
     {
-
+        Instantiate(hitEffect, _pos, Quaternion.identity);
     }
     void OnTriggerEnter2D(Collider2D other)
     {
