@@ -105,12 +105,12 @@ public class World
         for (int i = 0; i < frames; i++) Engine.Frame(DeltaTime);
     }
 
-    public static int Count(string tag) => Engine.Scene.Count(o => o.tag == tag);
+    public static int Count(string name) => Engine.Scene.Count(o => o.name == name);
 
     static string At(GameObject o) => $"({o.transform.position.x:0.0}, {o.transform.position.y:0.0})";
 
     public string State() =>
         $"t={Time.time:0.00} player {At(player)} {player.GetComponent<Player>().health} | archer {At(archer)} {archerBar.value:0} | " +
-        $"melee {At(melee)} {meleeBar.value:0} | bullets {Count("Bullet")} | crate {At(crate)} | " +
+        $"melee {At(melee)} {meleeBar.value:0} | bullets {Count("Bullet")} hit effects {Count("HitEffect")} | crate {At(crate)} | " +
         $"boss {At(boss)} {bossHealth.value:0.0} mana {mana.value:0.0} | camera {At(camera)}";
 }

@@ -69,7 +69,7 @@ public class BossTests
         world.mana.value = 25;
         Cast(KeyCode.E, 4, 2);
         Assert.Equal(25, world.mana.value, 0);
-        Assert.Equal(0, Engine.Scene.Count(o => o.name == "Explosion"));
+        Assert.Equal(0, World.Count("Explosion"));
         world.charge.hotkey = KeyCode.R;
         Cast(KeyCode.R, 1, 5);
         Assert.Equal(0, world.mana.value, 0);

@@ -89,7 +89,7 @@ public class GoblinTests
             GameObject.Instantiate(goblin.bullet, at, Quaternion.identity).GetComponent<Projectile>().goblin = goblin;
         world.Run(1);
         Assert.Equal(At(world.crate).x, At(Engine.Scene.Single(o => o.tag == "Bullet")).x);
-        Assert.Equal(2, Engine.Scene.Count(o => o.name == "HitEffect"));
+        Assert.Equal(2, World.Count("HitEffect"));
         world.Run(5010);
         Assert.Equal(0, World.Count("Bullet"));
     }
