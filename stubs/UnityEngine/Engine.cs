@@ -46,8 +46,7 @@ namespace UnityEngine
     {
         internal static List<GameObject> objects = new();
         internal static List<(Object obj, float at)> destroyAt = new();
-        static List<(IEnumerator routine, MonoBehaviour owner, float wakeAt, int frame)> routines =
-            new List<(IEnumerator, MonoBehaviour, float, int)>();
+        static List<(IEnumerator routine, MonoBehaviour owner, float wakeAt, int frame)> routines = new();
         static int frame;
 
         // The objects in the scene, prefabs and destroyed ones left out.
@@ -69,10 +68,8 @@ namespace UnityEngine
             Time.time = frame = 0;
         }
 
-        /// <summary>
-        /// Runs one frame: Awake and Start for new behaviours, FixedUpdate, the physics step,
-        /// Update, coroutines, LateUpdate, then the objects whose Destroy time has come leave.
-        /// </summary>
+        // One frame: Awake and Start for new behaviours, FixedUpdate, the physics step, Update,
+        // coroutines, LateUpdate; then the objects whose Destroy time has come leave.
         public static void Frame(float deltaTime)
         {
             frame++;
@@ -104,12 +101,20 @@ namespace UnityEngine
         static void Send(string methodName)
         {
             foreach (MonoBehaviour m in Behaviours())
-                if (m && m.enabled) m.Call(methodName, null);
+                if (m.enabled) m.Call(methodName, null);
         }
 
         internal static void Resume(IEnumerator routine, MonoBehaviour owner)
         {
-            if (routine == null || !routine.MoveNext()) return;
+            try
+            {
+                if (routine == null || !routine.MoveNext()) return;
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine(e);
+                return;
+            }
             float wait = routine.Current is WaitForSeconds w ? w.seconds : 0;
             routines.Add((routine, owner, Time.time + wait, frame));
         }

@@ -74,7 +74,7 @@ namespace UnityEngine
 
         // Degrees about z, then x, then y.
         public static Quaternion Euler(Vector3 euler) =>
-            Axis(new Vector3(0, 1, 0), euler.y) * Axis(new Vector3(1, 0, 0), euler.x) * Axis(new Vector3(0, 0, 1), euler.z);
+            Axis(Vector3.up, euler.y) * Axis(new Vector3(1, 0, 0), euler.x) * Axis(new Vector3(0, 0, 1), euler.z);
 
         static Quaternion Axis(Vector3 axis, float degrees)
         {

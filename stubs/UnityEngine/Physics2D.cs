@@ -47,10 +47,8 @@ namespace UnityEngine
         static bool Overlap(CircleCollider2D c, Vector2 point, float radius) =>
             Vector3.Distance(c.transform.position, point) <= c.radius + radius;
 
-        /// <summary>
-        /// Moves each body by its velocity, then tells both sides of each new overlap once:
-        /// OnTriggerEnter2D if either collider is a trigger, else OnCollisionEnter2D.
-        /// </summary>
+        // Moves each body by its velocity, then tells both sides of each new overlap once:
+        // OnTriggerEnter2D if either collider is a trigger, else OnCollisionEnter2D.
         internal static void Step()
         {
             foreach (Rigidbody2D body in Engine.InScene<Rigidbody2D>())
