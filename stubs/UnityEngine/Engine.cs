@@ -101,7 +101,7 @@ namespace UnityEngine
         static void Send(string methodName)
         {
             foreach (MonoBehaviour m in Behaviours())
-                if (m.enabled) m.Call(methodName, null);
+                if (m.started && m.enabled) m.Call(methodName, null);
         }
 
         internal static void Resume(IEnumerator routine, MonoBehaviour owner)

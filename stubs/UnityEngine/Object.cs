@@ -42,7 +42,6 @@ namespace UnityEngine
             Transform t = copy.transform;
             t.children = new();
             t.parent = parent;
-            t.position = original.transform.position;
             foreach (Transform child in original.transform) Copy(child.gameObject, t);
             Engine.objects.Add(copy);
             return copy;
@@ -67,7 +66,7 @@ namespace UnityEngine
 
         public Transform transform => (Transform)components[0];
 
-        internal bool inScene => !destroyed && (transform.parent ? transform.parent.gameObject.inScene : !prefab);
+        internal bool inScene => transform.parent ? transform.parent.gameObject.inScene : !prefab;
 
         public T AddComponent<T>() where T : Component, new()
         {
