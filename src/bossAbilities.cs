@@ -115,12 +115,11 @@ public class bossAbilities : MonoBehaviour
 
     // Break into "frame time"
     IEnumerator charge() {
-        // Moves once per 0.1 s but steps by the frame's deltaTime: at 60 fps and chargeSpeed 3
-        // that is 0.05 units per tick, about 0.5 units per second.
+        // Steps by the frame's deltaTime once per frame, so it moves chargeSpeed units per second.
         while (Vector3.Distance(this.transform.position, chargeTarget) > 0.001f) {
             float step = chargeSpeed * Time.deltaTime; 
             transform.position = Vector3.MoveTowards(transform.position, chargeTarget, step);
-            yield return new WaitForSeconds(0.1f);
+            yield return null;
         }
         col2d.enabled = false;
         gameObject.layer = 0;

@@ -34,18 +34,20 @@ public class collision : MonoBehaviour
 
     void OnParticleCollision(GameObject other) {
         if(count) return;
+        Slider healthBar = dfsFindChild(other.transform, "HealthBar")?.GetComponent<Slider>();
+        if(healthBar == null) return;
         count = true;
-        Slider healthBar = dfsFindChild(other.transform, "HealthBar").GetComponent<Slider>();
         healthBar.value -= skill.damage;
         Debug.Log(other.name);
     }
 
     /// <summary>
-    /// Not gated by count: every contact deals damage. The target needs a descendant named
-    /// HealthBar with a Slider.
+    /// Not gated by count: every contact deals damage. A target with no descendant named
+    /// HealthBar with a Slider is passed over.
     /// </summary>
     void OnCollisionEnter2D(Collision2D collision) {
-        Slider healthBar = dfsFindChild(collision.transform, "HealthBar").GetComponent<Slider>();
+        Slider healthBar = dfsFindChild(collision.transform, "HealthBar")?.GetComponent<Slider>();
+        if(healthBar == null) return;
         healthBar.value -= skill.damage;
     }
 

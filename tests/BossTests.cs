@@ -113,8 +113,8 @@ public class BossTests
         Cast(KeyCode.Space, 1, 5);
         Assert.Equal(8, world.boss.layer);
         Assert.True(world.boss.GetComponent<CircleCollider2D>().enabled);
-        world.Run(50);
-        Assert.InRange(At(world.boss).x, 0.5f, 0.7f);
+        world.Run(9);
+        Assert.Equal(0.6f, At(world.boss).x, 4);
         world.Run(100);
         Assert.Equal(1, At(world.boss).x, 4);
         Assert.Equal(0, world.boss.layer);
@@ -122,8 +122,12 @@ public class BossTests
     }
 
     [Fact]
-    public void ASkillsCollisionLowersTheHealthBarDeepUnderWhatItHits()
+    public void ASkillsCollisionLowersTheHealthBarDeepUnderWhatItHitsAndPassesOverTheRest()
     {
+        System.IO.TextWriter console = System.Console.Out;
+        System.IO.StringWriter log = new System.IO.StringWriter();
+        System.Console.SetOut(log);
+        World.Make("Post", new Vector3(-3, 5, 0)).AddComponent<CircleCollider2D>();
         GameObject dummy = World.Make("Dummy", new Vector3(-4, 5, 0));
         dummy.AddComponent<CircleCollider2D>();
         Transform body = World.Make("Body", At(dummy), parent: dummy.transform).transform;
@@ -132,13 +136,16 @@ public class BossTests
         bar.value = 100;
         Cast(KeyCode.Q, -4, 5);
         world.Run(10);
+        System.Console.SetOut(console);
         Assert.Equal(90, bar.value);
+        Assert.DoesNotContain("Exception", log.ToString());
     }
 
     [Fact]
     public void ParticleHitsCountAtMostOncePerFifthOfASecond()
     {
         world.Run(1);
+        world.boss.SendMessage("OnParticleCollision", world.crate);
         world.boss.SendMessage("OnParticleCollision", world.archer);
         world.boss.SendMessage("OnParticleCollision", world.archer);
         world.Run(5);
