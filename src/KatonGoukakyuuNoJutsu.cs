@@ -20,8 +20,8 @@ public class KatonGoukakyuuNoJutsu : MonoBehaviour
     {
         // Clones this whole object, this component included, and pushes it up-right with default
         // Force mode whatever the aim.
-        GameObject m = Instantiate(this.gameObject);
-        m.GetComponent<Rigidbody2D>().AddForce(Vector2.one * 3);
+        GameObject fireBall = Instantiate(this.gameObject);
+        fireBall.GetComponent<Rigidbody2D>().AddForce(Vector2.one * 3);
         Debug.Log("katon");
     }
 }

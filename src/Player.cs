@@ -33,8 +33,8 @@ public class Player : MonoBehaviour
 
     void Update()
     {
-        Vector3 HorMove = new Vector3(Input.GetAxis("Horizontal"), Input.GetAxis("Vertical"), 0f);
+        Vector3 movement = new Vector3(Input.GetAxis("Horizontal"), Input.GetAxis("Vertical"), 0f);
         // Normalising keeps diagonal speed equal to straight speed; zero input stays zero.
-        transform.position += HorMove.normalized * Time.deltaTime * moveSpeed;
+        transform.position += movement.normalized * Time.deltaTime * moveSpeed;
     }
 }

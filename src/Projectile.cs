@@ -12,13 +12,13 @@ public class Projectile : MonoBehaviour
     public GameObject hitEffect;
 
     private Rigidbody2D rb;
-    private float distanceTravelled;
+    private float flightTime;
 
     bool isLive = true;
 
     void Start()
     {
-        distanceTravelled = 0;
+        flightTime = 0;
         rb = GetComponent<Rigidbody2D>();
     }
 
@@ -28,8 +28,8 @@ public class Projectile : MonoBehaviour
         // its spawn rotation.
         rb.velocity = transform.up * goblin.bulletSpeed;
         // This accumulates seconds, so the bullet is removed after 100 seconds of flight.
-        distanceTravelled += Time.deltaTime;
-        if (distanceTravelled > 100)
+        flightTime += Time.deltaTime;
+        if (flightTime > 100)
             Destroy(gameObject);
     }
     void HitEffect(Vector2 _pos)

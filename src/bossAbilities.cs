@@ -77,7 +77,7 @@ public class bossAbilities : MonoBehaviour
                 Collider2D[] cols2d = Physics2D.OverlapCircleAll(cursorPos, explosionRadius);
                 foreach (Collider2D col in cols2d)
                 {
-                    Rigidbody2D rgb2d = col.GetComponent<Rigidbody2D>();
+                    Rigidbody2D rb2d = col.GetComponent<Rigidbody2D>();
                     Vector2 directionVec;
                     directionVec.x = col.transform.position.x;
                     directionVec.y = col.transform.position.y;
@@ -87,11 +87,11 @@ public class bossAbilities : MonoBehaviour
                     directionVec = directionVec - cursorPos;
                     
                     // Adding force within circle
-                    if (rgb2d != null)
+                    if (rb2d != null)
                     {
                         // If object within explosion radius
                         if(directionVec.magnitude <= explosionRadius)
-                        rgb2d.AddForce(explosionPower * directionVec, ForceMode2D.Impulse);
+                        rb2d.AddForce(explosionPower * directionVec, ForceMode2D.Impulse);
                     }
                 }
 
